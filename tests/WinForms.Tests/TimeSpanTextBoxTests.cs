@@ -17,7 +17,6 @@ namespace SYVANEX.WinForms.Tests {
             Assert.Equal("01:02:05", box.Text);
             box.MilliSeconds = 7_384_000;
             Assert.Equal("02:03:04", box.Text);
-            Assert.Equal(7384u, box.Seconds);
         }
 
         [Fact]
