@@ -36,15 +36,15 @@ namespace SYVANEX.WinForms {
             var area = Screen.FromRectangle(rect).WorkingArea;
             var delta = area.Bottom - rect.Bottom;
             if (delta < 0) data.Y += delta;
-            if (data.Y < 0) {
-                data.Y = 0;
+            if (data.Y < area.Top) {
+                data.Y = area.Top;
                 delta = area.Bottom - (data.Y + data.Height);
                 if (delta < 0) data.Height += delta;
             }
             delta = area.Right - rect.Right;
             if (delta < 0) data.X += delta;
-            if (data.X < 0) {
-                data.X = 0;
+            if (data.X < area.Left) {
+                data.X = area.Left;
                 delta = area.Right - (data.X + data.Width);
                 if (delta < 0) data.Width += delta;
             }

@@ -61,6 +61,14 @@ namespace SYVANEX.WinForms.Tests {
                 Assert.Equal(new Rectangle(area.Right - 400, area.Bottom - 300, 400, 300), form.Bounds);
             }
 
+            // .ci/run puts the working area's Left and Top past 0, as a taskbar on the left and top would
+            data = new FormPlacementData { X = area.Left - 20, Y = area.Top - 20, Width = 400, Height = 300 };
+            using (var form = new Form()) {
+                new FormPlacementSaver(form, data);
+                form.Show();
+                Assert.Equal(new Rectangle(area.Left, area.Top, 400, 300), form.Bounds);
+            }
+
             data = new FormPlacementData { X = 100, Y = 100, Width = area.Width + 300, Height = area.Height + 200 };
             using (var form = new Form()) {
                 new FormPlacementSaver(form, data);
