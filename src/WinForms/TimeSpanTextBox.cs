@@ -24,14 +24,14 @@ namespace SYVANEX.WinForms {
         public uint Seconds {
             get => (uint)timeSpan.TotalSeconds;
 
-            set => TimeSpan = TimeSpan.FromSeconds((long)value);
+            set => TimeSpan = TimeSpan.FromSeconds(value);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public uint MilliSeconds {
             get => (uint)timeSpan.TotalMilliseconds;
 
-            set => TimeSpan = TimeSpan.FromMilliseconds((long)value);
+            set => TimeSpan = TimeSpan.FromMilliseconds(value);
         }
 
         public TimeSpanTextBox() {
