@@ -39,11 +39,11 @@ namespace SYVANEX.WinForms {
             InsertKeyMode = InsertKeyMode.Overwrite;
             Mask = "00:00:00";
             Text = Mask;
-            TypeValidationCompleted += new TypeValidationEventHandler(TypeValidationCompletedH);
+            TypeValidationCompleted += new TypeValidationEventHandler(TimeSpanTextBox_TypeValidationCompleted);
             backColor = BackColor;
         }
 
-        private void TypeValidationCompletedH(object? sender, TypeValidationEventArgs e) {
+        private void TimeSpanTextBox_TypeValidationCompleted(object? sender, TypeValidationEventArgs e) {
             if (e.IsValidInput) {
                 if (e.ReturnValue is TimeSpan ts)
                     timeSpan = ts;
